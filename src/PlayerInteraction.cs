@@ -30,9 +30,10 @@ public class PlayerInteraction : MonoBehaviour {
 		if (currenthealth <= 0 || TimeManager.time == 0 && TimeManager.hasTimer) {
 			transform.position= respawnPos ;
 			currenthealth = health;
-			// The reset order restores the coins, the score and the time together, so the counter
-			// and the coins stay consistent.
+			// The respawn restores the coins, the stone trap, the score and the time together, so the
+			// counter and the coins stay consistent.
 			ScoringScript.activateCoins ();
+			StoneScript.ResetAnimation ();
 			ScoreManager.score = 0;
 			TimeManager.resetTime ();
 		}

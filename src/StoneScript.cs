@@ -18,6 +18,9 @@ public class StoneScript : MonoBehaviour {
 	}
 
 	public static void ResetAnimation(){
+		if (anim != null) {
+			anim.enabled = false;
+		}
 	}
 
 	/// <summary>
@@ -25,7 +28,7 @@ public class StoneScript : MonoBehaviour {
 	/// </summary>
 	/// <param name="other">Player.</param>
 	void OnTriggerEnter(Collider other){
-		// The enabled check makes the stone fall only once.
+		// The enabled check makes the stone fall once until ResetAnimation turns the animator off.
 		if (other.gameObject.CompareTag ("Player") && !anim.enabled) {
 			anim.enabled = true;
 			anim.Play (string.Empty);

@@ -29,7 +29,9 @@ public class TimeManager : MonoBehaviour {
         min = time / 60;
         sec = time % 60;
         text = GetComponent<Text>();
-        // The timer is static, so every Start adds one more handler to it.
+        // A fresh timer each Start, so that no earlier level's timer or handler counts on.
+        aTimer.Dispose ();
+        aTimer = new Timer(1000);
         aTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent);
 		if (hasTimer) {
 			aTimer.Start ();

@@ -148,6 +148,26 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TheRespawnResetsTheStoneTrap () {
+		Level (1);
+		Program.Do ("enter StoneZone");
+		Assert.Contains ("stone still", Program.Do ("enter Stone"));
+		Assert.Contains ("stone falling", Program.Do ("enter StoneZone"));
+	}
+
+	[Fact]
+	public void AReplayedLevelCountsOneSecondASecond () {
+		Program.Begin ();
+		Program.Do ("click StartLevel1");
+		Program.Do ("key Escape");
+		string screen = Program.Do ("click StartLevel1");
+		for (int i = 0; i < 200 && screen.Contains ("01:00"); i++) {
+			screen = Program.Do ("wait 0.05");
+		}
+		Assert.Contains ("00:59", screen);
+	}
+
+	[Fact]
 	public void TheSoundZonePlaysOnEnteringAndStaysSilentAfterLeaving () {
 		Level (1);
 		Assert.Contains ("sound playing", Program.Do ("enter SoundZone"));
