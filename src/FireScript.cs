@@ -27,6 +27,9 @@ public class FireScript : MonoBehaviour {
 
 		aTimer.Start ();
 	}
+	void OnDestroy () {
+		aTimer.Dispose ();
+	}
 	void Update () {
 		foreach (GameObject er in fire) {
 			particles = er.GetComponent<ParticleSystem> ();

@@ -8,7 +8,8 @@ public class MapScript : MonoBehaviour {
 		map = GameObject.FindGameObjectWithTag("Map");
 		mapCamLight = GameObject.FindGameObjectWithTag("MapCamLight");
 
-		// Both start hidden because active begins false.
+		// Both start hidden: each level starts with the map closed.
+		active = false;
 		map.SetActive (active);
 		mapCamLight.SetActive (active);
 	}

@@ -38,6 +38,10 @@ public class PlayerInteraction : MonoBehaviour {
 			TimeManager.resetTime ();
 		}
 		if (Input.GetKeyUp(KeyCode.Escape)) {
+			// Leaving a paused level unpauses it, so the menu and the next level run.
+			if (TimeManager.pause) {
+				TimeManager.Pause ();
+			}
 			Application.LoadLevel ("Menü");
 		} else if (Input.GetKeyUp (KeyCode.P)) {
 			TimeManager.Pause ();

@@ -35,8 +35,8 @@ public class ScoringScript : MonoBehaviour {
 			collectedCoins [coinIndex++] = this.gameObject;
 			this.gameObject.SetActive (false);
 			ScoreManager.score += scoreValue;
-			// Each coin adds 10 seconds.
-			TimeManager.time += 10;
+			// Each coin adds 10 seconds; the clock's timer thread changes time too.
+			System.Threading.Interlocked.Add (ref TimeManager.time, 10);
 			if (ScoreManager.score == ScoreManager.maxScore) {
 				GameObject exit = GameObject.FindGameObjectWithTag ("Exit");
 				BoxCollider script = exit.GetComponent<BoxCollider> () as BoxCollider;

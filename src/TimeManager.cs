@@ -10,7 +10,7 @@ public class TimeManager : MonoBehaviour {
 	private string szero = "0";
 	private static Timer aTimer = new Timer(1000); // Sekunden in Millisekunden
 	public static bool hasTimer;
-	private static bool pause = false;
+	public static bool pause = false;
 	/// <summary>
 	/// Minutes per level, indexed by the last digit of the scene name: "Level3" gives index 2,
 	/// which is 5 min, 300 s.
@@ -72,7 +72,7 @@ public class TimeManager : MonoBehaviour {
     }
     public void OnTimedEvent(System.Object source, ElapsedEventArgs e) {
 
-		time -= 1;
+		System.Threading.Interlocked.Decrement (ref time);
 		min = time / 60;
 		sec = time % 60;
 		// At 0 the timer stops; PlayerInteraction sees time == 0 and resets.

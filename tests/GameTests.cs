@@ -123,6 +123,11 @@ public class GameTests {
 	public void EscapeLeavesTheLevelForTheMenu () {
 		Level (1);
 		Assert.StartsWith ("[Menü]\ncursor shown", Program.Do ("key Escape"));
+		Level (3);
+		Program.Do ("key P");
+		Assert.Contains ("time scale 1", Program.Do ("key Escape"));
+		Program.Do ("click StartLevel1");
+		Assert.Contains ("time scale 0", Program.Do ("key P"));
 	}
 
 	[Fact]

@@ -155,6 +155,9 @@ namespace UnityEngine {
 		public static bool quitting;
 
 		public static void LoadLevel (string name) {
+			foreach (GameObject o in GameObject.scene.ToArray ()) {
+				o.SendMessage ("OnDestroy");
+			}
 			GameObject.scene.Clear ();
 			loadedLevelName = name;
 		}
