@@ -13,8 +13,7 @@ public class HealthManager : MonoBehaviour {
 
 		// Only Text components on this same GameObject are searched, and the component's name is
 		// its GameObject's name.
-		Text[] textArr = GetComponents<Text>();
-		foreach (var text in textArr) {
+		foreach (var text in GetComponents<Text>()) {
 			if (text.name == "Health") {
 				healthText = text;
 			}

@@ -39,8 +39,8 @@ public class ScoringScript : MonoBehaviour {
 			System.Threading.Interlocked.Add (ref TimeManager.time, 10);
 			if (ScoreManager.score == ScoreManager.maxScore) {
 				GameObject exit = GameObject.FindGameObjectWithTag ("Exit");
-				BoxCollider script = exit.GetComponent<BoxCollider> () as BoxCollider;
-				script.isTrigger = true;
+				BoxCollider exitCollider = exit.GetComponent<BoxCollider> ();
+				exitCollider.isTrigger = true;
 			}
 		}
 	}

@@ -24,7 +24,7 @@ public class TimeManager : MonoBehaviour {
 		level = int.Parse(currentLevel[currentLevel.Length-1].ToString()) - 1;
         
         // Only Level1 and Level3 count down; the other levels show no clock.
-        hasTimer = (currentLevel == "Level1" || currentLevel == "Level3") ? true : false;
+        hasTimer = currentLevel == "Level1" || currentLevel == "Level3";
 		time = levelTimes [level] * 60;
         min = time / 60;
         sec = time % 60;
